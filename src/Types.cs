@@ -5,6 +5,7 @@ using Microsoft.FSharp.Core;
 namespace CommandTree;
 
 /// Complete argument metadata
+[CompilationMapping(SourceConstructFlags.RecordType)]
 [Serializable]
 public sealed class ArgInfo : IEquatable<ArgInfo>, IStructuralEquatable, IComparable<ArgInfo>, IComparable, IStructuralComparable
 {
@@ -13,10 +14,15 @@ public sealed class ArgInfo : IEquatable<ArgInfo>, IStructuralEquatable, ICompar
     /// extending CompareTo, Equals and GetHashCode together, or equal values could hash or sort
     /// apart.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string Name { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public string TypeName { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public bool IsOptional { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public bool IsList { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public ArgCompletionHint Completions { get; }
 
     public ArgInfo(string name, string typeName, bool isOptional, bool isList, ArgCompletionHint completions)
@@ -150,12 +156,14 @@ public sealed class ArgInfo : IEquatable<ArgInfo>, IStructuralEquatable, ICompar
 }
 
 /// Metadata about environment variable mapping
+[CompilationMapping(SourceConstructFlags.RecordType)]
 [Serializable]
 public sealed class EnvVarInfo : IEquatable<EnvVarInfo>, IStructuralEquatable, IComparable<EnvVarInfo>, IComparable, IStructuralComparable
 {
     /// <summary>
     /// Compared, hashed and tested for equality by VarName alone.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string VarName { get; }
 
     public EnvVarInfo(string varName)
@@ -224,6 +232,7 @@ public sealed class EnvVarInfo : IEquatable<EnvVarInfo>, IStructuralEquatable, I
 }
 
 /// Metadata about a command flag (--name or -n)
+[CompilationMapping(SourceConstructFlags.RecordType)]
 [Serializable]
 public sealed class FlagInfo : IEquatable<FlagInfo>, IStructuralEquatable, IComparable<FlagInfo>, IComparable, IStructuralComparable
 {
@@ -231,11 +240,17 @@ public sealed class FlagInfo : IEquatable<FlagInfo>, IStructuralEquatable, IComp
     /// Every property takes part in equality, ordering and hashing, including Description. Two
     /// flags that differ only in help text are therefore unequal.
     /// </summary>
+    [CompilationMapping(SourceConstructFlags.Field, 0)]
     public string LongName { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 1)]
     public FSharpOption<string> ShortName { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 2)]
     public string TypeName { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 3)]
     public bool IsBool { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 4)]
     public string Description { get; }
+    [CompilationMapping(SourceConstructFlags.Field, 5)]
     public FSharpOption<EnvVarInfo> EnvVar { get; }
 
     public FlagInfo(string longName, FSharpOption<string> shortName, string typeName, bool isBool, string description, FSharpOption<EnvVarInfo> envVar)

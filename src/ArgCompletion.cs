@@ -13,7 +13,7 @@ namespace CommandTree
     public class CmdCompletionAttribute : Attribute
     {
         /// <summary>The static-values to consider.</summary>
-        public string[] Values { get; } = new string[] { };
+        public string[] Values { get; set; } = new string[] { };
 
         /// <summary>Which CLI-field-index to which the completion-values apply.</summary>
         public int FieldIndex { get; set; } = -1;

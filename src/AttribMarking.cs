@@ -35,9 +35,9 @@ namespace CommandTree
     public class CmdEnvRawAttribute : Attribute
     {
         /// <summary>
-        /// Has no setter, so attribute usages cannot change it and it always reads "%*".
+        /// Reads "%*" when an attribute usage does not assign it.
         /// </summary>
-        public string VarName { get; } = "%*";
+        public string VarName { get; set; } = "%*";
     }
 
     /// <summary>Attribute marking that OS-environment-variable completions may be suffixed at a particular point on the completed-text, with a character specified.</summary>
@@ -47,8 +47,8 @@ namespace CommandTree
     public class CmdEnvAttribute : Attribute
     {
         /// <summary>
-        /// Has no setter, so attribute usages cannot assign it and it always reads null.
+        /// Reads null when an attribute usage does not assign it.
         /// </summary>
-        public string Suffix { get; } = null;
+        public string Suffix { get; set; } = null;
     }
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using CommandTree;
 using Microsoft.FSharp.Collections;
 using Microsoft.FSharp.Core;
+using Parsed = Microsoft.FSharp.Core.FSharpResult<System.Tuple<Microsoft.FSharp.Collections.FSharpList<string>, string>, CommandTree.ParseError>;
 
 CommandTree<string> Leaf(string name, string desc) =>
     CommandTree<string>.NewLeaf(
@@ -35,14 +36,13 @@ var spec = new GlobalSpec<string, string>(
         var leaf = repo.children.OfType<CommandTree<string>.Leaf>().FirstOrDefault(l => rest.Length > 0 && l.name == rest[0]);
         if (leaf == null)
         {
-            return FSharpResult<Tuple<FSharpList<string>, string>, ParseError>.NewError(
-                ParseError.NewUnknownCommand(rest.FirstOrDefault() ?? "", ListModule.OfArray(new[] { repo.name })));
+            return Parsed.NewError(ParseError.NewUnknownCommand(rest.FirstOrDefault() ?? "", ListModule.OfArray(new[] { repo.name })));
         }
 
         var parsed = leaf.parse.Invoke(rest.Skip(1).ToArray());
         return parsed.IsOk
-            ? FSharpResult<Tuple<FSharpList<string>, string>, ParseError>.NewOk(Tuple.Create(ListModule.OfArray(globals), parsed.ResultValue))
-            : FSharpResult<Tuple<FSharpList<string>, string>, ParseError>.NewError(parsed.ErrorValue);
+            ? Parsed.NewOk(Tuple.Create(ListModule.OfArray(globals), parsed.ResultValue))
+            : Parsed.NewError(parsed.ErrorValue);
     }),
     ListModule.OfArray(new[] { verbose }));
 

@@ -37,9 +37,10 @@ public class MetadataTests
     public void EveryFieldTakesPartInEqualityAndEqualValuesHashAlike()
     {
         Assert.NotEqual(Flag(null, "Talk more", null), Flag(null, "Talk less", null));
-        var env = FSharpOption<EnvVarInfo>.Some(new EnvVarInfo("HOME"));
-        Assert.Equal(Flag(null, "d", env), Flag(null, "d", FSharpOption<EnvVarInfo>.Some(new EnvVarInfo("HOME"))));
-        Assert.Equal(Flag(null, "d", env).GetHashCode(), Flag(null, "d", FSharpOption<EnvVarInfo>.Some(new EnvVarInfo("HOME"))).GetHashCode());
+        var flag = Flag(null, "d", FSharpOption<EnvVarInfo>.Some(new EnvVarInfo("HOME")));
+        var same = Flag(null, "d", FSharpOption<EnvVarInfo>.Some(new EnvVarInfo("HOME")));
+        Assert.Equal(flag, same);
+        Assert.Equal(flag.GetHashCode(), same.GetHashCode());
         var arg = new ArgInfo("remote", "string", false, false, ArgCompletionHint.FilePath);
         Assert.Equal(arg.GetHashCode(), new ArgInfo("remote", "string", false, false, ArgCompletionHint.FilePath).GetHashCode());
         Assert.NotEqual(arg, new ArgInfo("remote", "string", false, false, ArgCompletionHint.NoCompletion));

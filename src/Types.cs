@@ -45,24 +45,22 @@ public sealed class ArgInfo : IEquatable<ArgInfo>, IStructuralEquatable, ICompar
     {
         // A null argument sorts below every instance.
         if (obj is null) return 1;
-        var this_ = this;
-        var obj_ = obj;
         int i;
         IComparer cmp = LanguagePrimitives.GenericComparer;
         // Ordinal, case-sensitive and culture-independent; Name decides the order first, so "Arg"
         // sorts before "arg".
-        i = string.CompareOrdinal(this_.Name, obj_.Name);
+        i = string.CompareOrdinal(Name, obj.Name);
         if (i != 0) return i;
-        i = string.CompareOrdinal(this_.TypeName, obj_.TypeName);
+        i = string.CompareOrdinal(TypeName, obj.TypeName);
         if (i != 0) return i;
         // Booleans map to 0 and 1, so false sorts before true.
-        i = (this_.IsOptional ? 1 : 0).CompareTo(obj_.IsOptional ? 1 : 0);
+        i = (IsOptional ? 1 : 0).CompareTo(obj.IsOptional ? 1 : 0);
         if (i != 0) return i;
-        i = (this_.IsList ? 1 : 0).CompareTo(obj_.IsList ? 1 : 0);
+        i = (IsList ? 1 : 0).CompareTo(obj.IsList ? 1 : 0);
         if (i != 0) return i;
         // The typed overload falls back to F#'s generic comparer, while the structural overload
         // below passes on the caller's comparer.
-        return this_.Completions.CompareTo(obj_.Completions, cmp);
+        return Completions.CompareTo(obj.Completions, cmp);
     }
     /// <summary>
     /// An object of another type throws InvalidCastException.
@@ -71,19 +69,18 @@ public sealed class ArgInfo : IEquatable<ArgInfo>, IStructuralEquatable, ICompar
     public int CompareTo(object? obj, IComparer? comp)
     {
         // An object of another type throws InvalidCastException here; only null yields 1.
-        var obj_ = (ArgInfo?)obj;
-        if (obj_ is null) return 1;
-        var this_ = this;
+        var other = (ArgInfo?)obj;
+        if (other is null) return 1;
         int i;
-        i = string.CompareOrdinal(this_.Name, obj_.Name);
+        i = string.CompareOrdinal(Name, other.Name);
         if (i != 0) return i;
-        i = string.CompareOrdinal(this_.TypeName, obj_.TypeName);
+        i = string.CompareOrdinal(TypeName, other.TypeName);
         if (i != 0) return i;
-        i = (this_.IsOptional ? 1 : 0).CompareTo(obj_.IsOptional ? 1 : 0);
+        i = (IsOptional ? 1 : 0).CompareTo(other.IsOptional ? 1 : 0);
         if (i != 0) return i;
-        i = (this_.IsList ? 1 : 0).CompareTo(obj_.IsList ? 1 : 0);
+        i = (IsList ? 1 : 0).CompareTo(other.IsList ? 1 : 0);
         if (i != 0) return i;
-        return this_.Completions.CompareTo(obj_.Completions, comp);
+        return Completions.CompareTo(other.Completions, comp);
     }
     public int GetHashCode(IEqualityComparer? comp)
     {
@@ -91,67 +88,58 @@ public sealed class ArgInfo : IEquatable<ArgInfo>, IStructuralEquatable, ICompar
         // shifts and a fixed constant.
         unchecked
         {
-            var hashed = this;
             var hash = 0;
             // Fields fold in the reverse of comparison order, with Name last. Swapping two steps
             // changes every hash.
-            hash = (-1640531527 + (hashed.Completions.GetHashCode(comp) + ((hash << 6) + (hash >> 2))));
-            hash = (-1640531527 + ((hashed.IsList ? 1 : 0) + ((hash << 6) + (hash >> 2))));
-            hash = (-1640531527 + ((hashed.IsOptional ? 1 : 0) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + (Completions.GetHashCode(comp) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + ((IsList ? 1 : 0) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + ((IsOptional ? 1 : 0) + ((hash << 6) + (hash >> 2))));
             // string.GetHashCode is ordinal, matching string.Equals below, but it varies between
             // processes, so these hashes must not be stored or shared.
-            hash = (-1640531527 + ((hashed.TypeName == null ? 0 : hashed.TypeName.GetHashCode()) + ((hash << 6) + (hash >> 2))));
-            hash = (-1640531527 + ((hashed.Name == null ? 0 : hashed.Name.GetHashCode()) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + ((TypeName == null ? 0 : TypeName.GetHashCode()) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + ((Name == null ? 0 : Name.GetHashCode()) + ((hash << 6) + (hash >> 2))));
             return hash;
         }
     }
     public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
     public bool Equals(ArgInfo? obj, IEqualityComparer? comp)
     {
-        var obj_ = obj;
-        if (obj_ is null) return false;
-        var this_ = this;
+        if (obj is null) return false;
         return
-        string.Equals(this_.Name, obj_.Name)
+        string.Equals(Name, obj.Name)
         &&
-        string.Equals(this_.TypeName, obj_.TypeName)
+        string.Equals(TypeName, obj.TypeName)
         &&
-        this_.IsOptional == obj_.IsOptional
+        IsOptional == obj.IsOptional
         &&
-        this_.IsList == obj_.IsList
+        IsList == obj.IsList
         &&
-        this_.Completions.Equals(obj_.Completions, comp);
+        Completions.Equals(obj.Completions, comp);
     }
     /// <summary>
     /// Returns false for null and for objects of any other type rather than throwing.
     /// </summary>
     public bool Equals(object? obj, IEqualityComparer? comp)
     {
-        static bool check(ArgInfo this_, object? obj_, IEqualityComparer? comp_) =>
-            obj_ is ArgInfo other && this_.Equals(other, comp_);
-        return check(this, obj, comp);
+        return obj is ArgInfo other && Equals(other, comp);
     }
     public bool Equals(ArgInfo? obj)
     {
-        var obj_ = obj;
-        if (obj_ is null) return false;
-        var this_ = this;
+        if (obj is null) return false;
         return
-        string.Equals(this_.Name, obj_.Name)
+        string.Equals(Name, obj.Name)
         &&
-        string.Equals(this_.TypeName, obj_.TypeName)
+        string.Equals(TypeName, obj.TypeName)
         &&
-        this_.IsOptional == obj_.IsOptional
+        IsOptional == obj.IsOptional
         &&
-        this_.IsList == obj_.IsList
+        IsList == obj.IsList
         &&
-        this_.Completions.Equals(obj_.Completions);
+        Completions.Equals(obj.Completions);
     }
     public sealed override bool Equals(object obj)
     {
-        static bool check(ArgInfo this_, object? obj_)
-            => obj_ is ArgInfo other && this_.Equals(other);
-        return check(this, obj);
+        return obj is ArgInfo other && Equals(other);
     }
 }
 
@@ -178,56 +166,44 @@ public sealed class EnvVarInfo : IEquatable<EnvVarInfo>, IStructuralEquatable, I
     public int CompareTo(EnvVarInfo? obj)
     {
         if (obj is null) return 1;
-        var this_ = this;
-        var obj_ = obj;
         // Ordinal comparison, so "PATH" sorts before "path" and culture never changes the order.
-        return string.CompareOrdinal(this_.VarName, obj_.VarName);
+        return string.CompareOrdinal(VarName, obj.VarName);
     }
     public int CompareTo(object obj) => CompareTo((EnvVarInfo)obj);
     public int CompareTo(object? obj, IComparer? comp)
     {
-        var obj_ = (EnvVarInfo?)obj;
-        if (obj_ is null) return 1;
-        var this_ = this;
-        return string.CompareOrdinal(this_.VarName, obj_.VarName);
+        var other = (EnvVarInfo?)obj;
+        if (other is null) return 1;
+        return string.CompareOrdinal(VarName, other.VarName);
     }
     public int GetHashCode(IEqualityComparer? comp)
     {
         unchecked
         {
-            var hashed = this;
             var hash = 0;
             // With VarName null the hash is -1640531527 + (0 + (0 + 0)) = -1640531527.
-            hash = (-1640531527 + ((hashed.VarName == null ? 0 : hashed.VarName.GetHashCode()) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + ((VarName == null ? 0 : VarName.GetHashCode()) + ((hash << 6) + (hash >> 2))));
             return hash;
         }
     }
     public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
     public bool Equals(EnvVarInfo? obj, IEqualityComparer? comp)
     {
-        var obj_ = obj;
-        if (obj_ is null) return false;
-        var this_ = this;
-        return string.Equals(this_.VarName, obj_.VarName);
+        if (obj is null) return false;
+        return string.Equals(VarName, obj.VarName);
     }
     public bool Equals(object? obj, IEqualityComparer? comp)
     {
-        static bool check(EnvVarInfo this_, object? obj_, IEqualityComparer? comp_) =>
-            obj_ is EnvVarInfo other && this_.Equals(other, comp_);
-        return check(this, obj, comp);
+        return obj is EnvVarInfo other && Equals(other, comp);
     }
     public bool Equals(EnvVarInfo? obj)
     {
-        var obj_ = obj;
-        if (obj_ is null) return false;
-        var this_ = this;
-        return string.Equals(this_.VarName, obj_.VarName);
+        if (obj is null) return false;
+        return string.Equals(VarName, obj.VarName);
     }
     public sealed override bool Equals(object obj)
     {
-        static bool check(EnvVarInfo this_, object? obj_)
-            => obj_ is EnvVarInfo other && this_.Equals(other);
-        return check(this, obj);
+        return obj is EnvVarInfo other && Equals(other);
     }
 }
 
@@ -270,42 +246,39 @@ public sealed class FlagInfo : IEquatable<FlagInfo>, IStructuralEquatable, IComp
     public int CompareTo(FlagInfo? obj)
     {
         if (obj is null) return 1;
-        var this_ = this;
-        var obj_ = obj;
         int i;
         IComparer cmp = LanguagePrimitives.GenericComparer;
-        i = string.CompareOrdinal(this_.LongName, obj_.LongName);
+        i = string.CompareOrdinal(LongName, obj.LongName);
         if (i != 0) return i;
         // F# option comparison puts an absent ShortName (None) before any present one.
-        i = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(cmp, this_.ShortName, obj_.ShortName);
+        i = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(cmp, ShortName, obj.ShortName);
         if (i != 0) return i;
-        i = string.CompareOrdinal(this_.TypeName, obj_.TypeName);
+        i = string.CompareOrdinal(TypeName, obj.TypeName);
         if (i != 0) return i;
-        i = (this_.IsBool ? 1 : 0).CompareTo(obj_.IsBool ? 1 : 0);
+        i = (IsBool ? 1 : 0).CompareTo(obj.IsBool ? 1 : 0);
         if (i != 0) return i;
-        i = string.CompareOrdinal(this_.Description, obj_.Description);
+        i = string.CompareOrdinal(Description, obj.Description);
         if (i != 0) return i;
         // Compares EnvVar the same way, with None first; present values order by VarName.
-        return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(cmp, this_.EnvVar, obj_.EnvVar);
+        return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(cmp, EnvVar, obj.EnvVar);
     }
     public int CompareTo(object obj) => CompareTo((FlagInfo)obj);
     public int CompareTo(object? obj, IComparer? comp)
     {
-        var obj_ = (FlagInfo?)obj;
-        if (obj_ is null) return 1;
-        var this_ = this;
+        var other = (FlagInfo?)obj;
+        if (other is null) return 1;
         int i;
-        i = string.CompareOrdinal(this_.LongName, obj_.LongName);
+        i = string.CompareOrdinal(LongName, other.LongName);
         if (i != 0) return i;
-        i = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, this_.ShortName, obj_.ShortName);
+        i = LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, ShortName, other.ShortName);
         if (i != 0) return i;
-        i = string.CompareOrdinal(this_.TypeName, obj_.TypeName);
+        i = string.CompareOrdinal(TypeName, other.TypeName);
         if (i != 0) return i;
-        i = (this_.IsBool ? 1 : 0).CompareTo(obj_.IsBool ? 1 : 0);
+        i = (IsBool ? 1 : 0).CompareTo(other.IsBool ? 1 : 0);
         if (i != 0) return i;
-        i = string.CompareOrdinal(this_.Description, obj_.Description);
+        i = string.CompareOrdinal(Description, other.Description);
         if (i != 0) return i;
-        return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, this_.EnvVar, obj_.EnvVar);
+        return LanguagePrimitives.HashCompare.GenericComparisonWithComparerIntrinsic(comp, EnvVar, other.EnvVar);
     }
     public int GetHashCode(IEqualityComparer? comp)
     {
@@ -314,67 +287,58 @@ public sealed class FlagInfo : IEquatable<FlagInfo>, IStructuralEquatable, IComp
         if (comp is null) comp = LanguagePrimitives.GenericEqualityComparer;
         unchecked
         {
-            var hashed = this;
             var hash = 0;
             // Options hash through the comparer, so None hashes without being dereferenced.
-            hash = (-1640531527 + (comp.GetHashCode(hashed.EnvVar) + ((hash << 6) + (hash >> 2))));
-            hash = (-1640531527 + (comp.GetHashCode(hashed.Description) + ((hash << 6) + (hash >> 2))));
-            hash = (-1640531527 + ((hashed.IsBool ? 1 : 0) + ((hash << 6) + (hash >> 2))));
-            hash = (-1640531527 + (comp.GetHashCode(hashed.TypeName) + ((hash << 6) + (hash >> 2))));
-            hash = (-1640531527 + (comp.GetHashCode(hashed.ShortName) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + (comp.GetHashCode(EnvVar) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + (comp.GetHashCode(Description) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + ((IsBool ? 1 : 0) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + (comp.GetHashCode(TypeName) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + (comp.GetHashCode(ShortName) + ((hash << 6) + (hash >> 2))));
             // LongName folds in last, mirroring its first place in CompareTo.
-            hash = (-1640531527 + ((hashed.LongName == null ? 0 : hashed.LongName.GetHashCode()) + ((hash << 6) + (hash >> 2))));
+            hash = (-1640531527 + ((LongName == null ? 0 : LongName.GetHashCode()) + ((hash << 6) + (hash >> 2))));
             return hash;
         }
     }
     public sealed override int GetHashCode() => GetHashCode(LanguagePrimitives.GenericEqualityComparer);
     public bool Equals(FlagInfo? obj, IEqualityComparer? comp)
     {
-        var obj_ = obj;
-        if (obj_ is null) return false;
-        var this_ = this;
+        if (obj is null) return false;
         return
-        string.Equals(this_.LongName, obj_.LongName)
+        string.Equals(LongName, obj.LongName)
         &&
-        LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this_.ShortName, obj_.ShortName)
+        LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, ShortName, obj.ShortName)
         &&
-        string.Equals(this_.TypeName, obj_.TypeName)
+        string.Equals(TypeName, obj.TypeName)
         &&
-        this_.IsBool == obj_.IsBool
+        IsBool == obj.IsBool
         &&
-        string.Equals(this_.Description, obj_.Description)
+        string.Equals(Description, obj.Description)
         &&
-        LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, this_.EnvVar, obj_.EnvVar);
+        LanguagePrimitives.HashCompare.GenericEqualityWithComparerIntrinsic(comp, EnvVar, obj.EnvVar);
     }
     public bool Equals(object? obj, IEqualityComparer? comp)
     {
-        static bool check(FlagInfo this_, object? obj_, IEqualityComparer? comp_) =>
-            obj_ is FlagInfo other && this_.Equals(other, comp_);
-        return check(this, obj, comp);
+        return obj is FlagInfo other && Equals(other, comp);
     }
     public bool Equals(FlagInfo? obj)
     {
-        var obj_ = obj;
-        if (obj_ is null) return false;
-        var this_ = this;
+        if (obj is null) return false;
         return
-        string.Equals(this_.LongName, obj_.LongName)
+        string.Equals(LongName, obj.LongName)
         &&
-        LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this_.ShortName, obj_.ShortName)
+        LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(ShortName, obj.ShortName)
         &&
-        string.Equals(this_.TypeName, obj_.TypeName)
+        string.Equals(TypeName, obj.TypeName)
         &&
-        this_.IsBool == obj_.IsBool
+        IsBool == obj.IsBool
         &&
-        string.Equals(this_.Description, obj_.Description)
+        string.Equals(Description, obj.Description)
         &&
-        LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(this_.EnvVar, obj_.EnvVar);
+        LanguagePrimitives.HashCompare.GenericEqualityERIntrinsic(EnvVar, obj.EnvVar);
     }
     public sealed override bool Equals(object obj)
     {
         // Returns false for null and for objects of another type.
-        static bool check(FlagInfo this_, object? obj_)
-            => obj_ is FlagInfo other && this_.Equals(other);
-        return check(this, obj);
+        return obj is FlagInfo other && Equals(other);
     }
 }

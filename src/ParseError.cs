@@ -218,9 +218,7 @@ public class ParseError : IEquatable<ParseError>, IComparable<ParseError>, IComp
             return 1;
         }
 
-        int tag = _tag;
-        int tag2 = obj._tag;
-        if (tag == tag2)
+        if (_tag == obj._tag)
         {
             return CompareCases(this, obj, LanguagePrimitives.GenericComparer);
         }
@@ -228,7 +226,7 @@ public class ParseError : IEquatable<ParseError>, IComparable<ParseError>, IComp
         // Different cases order by tag. Tags run from 0 to 6, so the difference stays within -6..6
         // and cannot overflow. HelpRequested against DuplicateFlag gives 0 - 6 = -6. Renumbering
         // the cases changes the sort order.
-        return tag - tag2;
+        return _tag - obj._tag;
     }
 
     public int CompareTo(object obj)
@@ -244,7 +242,7 @@ public class ParseError : IEquatable<ParseError>, IComparable<ParseError>, IComp
         ParseError parseError = (ParseError)obj;
         if (this == null)
         {
-            if ((ParseError)obj == null)
+            if (parseError == null)
             {
                 return 0;
             }
@@ -252,20 +250,18 @@ public class ParseError : IEquatable<ParseError>, IComparable<ParseError>, IComp
             return -1;
         }
 
-        if ((ParseError)obj == null)
+        if (parseError == null)
         {
             return 1;
         }
 
-        int tag = _tag;
-        int tag2 = parseError._tag;
-        if (tag == tag2)
+        if (_tag == parseError._tag)
         {
             return CompareCases(this, parseError, comp);
         }
 
         // Same tag-difference rule as the typed CompareTo, so both overloads sort alike.
-        return tag - tag2;
+        return _tag - parseError._tag;
     }
 
     public int GetHashCode(IEqualityComparer comp)
@@ -293,9 +289,7 @@ public class ParseError : IEquatable<ParseError>, IComparable<ParseError>, IComp
         // A null obj fails the pattern and yields false.
         if (obj is ParseError parseError)
         {
-            int tag = _tag;
-            int tag2 = parseError._tag;
-            if (tag == tag2)
+            if (_tag == parseError._tag)
             {
                 return EqualsCases(this, parseError, comp);
             }
@@ -326,9 +320,7 @@ public class ParseError : IEquatable<ParseError>, IComparable<ParseError>, IComp
 
         if (obj != null)
         {
-            int tag = _tag;
-            int tag2 = obj._tag;
-            if (tag == tag2)
+            if (_tag == obj._tag)
             {
                 // The fields are only strings and string lists, so this comparer and the one
                 // GetHashCode uses agree. That keeps equal values at equal hashes.

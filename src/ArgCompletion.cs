@@ -125,7 +125,7 @@ namespace CommandTree
             {
                 case Values values:
                     // Tags are equal here, so obj is also Values and the cast cannot fail.
-                    return ((IStructuralComparable)values.Item).CompareTo(((Values)obj).Item, LanguagePrimitives.GenericComparer);
+                    return values.Item.CompareTo(((Values)obj).Item, LanguagePrimitives.GenericComparer);
 
                 default:
                     return 0;
@@ -157,7 +157,7 @@ namespace CommandTree
             switch (this)
             {
                 case Values values:
-                    return ((IStructuralComparable)values.Item).CompareTo(((Values)other).Item, comp);
+                    return values.Item.CompareTo(((Values)other).Item, comp);
 
                 default:
                     return 0;
@@ -170,7 +170,7 @@ namespace CommandTree
             {
                 case Values values:
                     // (1 << 6) + (1 >> 2) adds 64, since 1 >> 2 is 0.
-                    return -1640531527 + (((IStructuralEquatable)values.Item).GetHashCode(comp) + ((1 << 6) + (1 >> 2)));
+                    return -1640531527 + (values.Item.GetHashCode(comp) + ((1 << 6) + (1 >> 2)));
 
                 default:
                     // Non-Values cases hash to their tag, 0 or 2, matching Equals, which treats

@@ -169,8 +169,8 @@ namespace CommandTree
             switch (this)
             {
                 case Values values:
-                    // Folds the list into the tag, 1: (Tag << 6) + (Tag >> 2) adds 64, since 1 >> 2 is 0.
-                    return -1640531527 + (values.Item.GetHashCode(comp) + ((Tag << 6) + (Tag >> 2)));
+                    // (1 << 6) + (1 >> 2) adds 64, since 1 >> 2 is 0.
+                    return -1640531527 + (values.Item.GetHashCode(comp) + ((1 << 6) + (1 >> 2)));
 
                 default:
                     // Non-Values cases hash to their tag, 0 or 2, matching Equals, which treats

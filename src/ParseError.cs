@@ -286,12 +286,12 @@ public class ParseError : IEquatable<ParseError>, IComparable<ParseError>, IComp
             return obj == null;
         }
 
-        // A null obj fails the pattern and yields false.
-        if (obj is ParseError parseError)
+        // A null obj yields false.
+        if (obj != null)
         {
-            if (_tag == parseError._tag)
+            if (_tag == obj._tag)
             {
-                return EqualsCases(this, parseError, comp);
+                return EqualsCases(this, obj, comp);
             }
 
             return false;

@@ -303,7 +303,7 @@ public class ParseError : IEquatable<ParseError>, IComparable<ParseError>, IComp
     public bool Equals(object obj, IEqualityComparer comp)
     {
         // Anything that is not a ParseError, including null, is unequal.
-        return obj is ParseError obj2 && Equals(obj2, comp);
+        return obj is ParseError parseError && Equals(parseError, comp);
     }
 
     public bool Equals(ParseError obj)
@@ -336,9 +336,9 @@ public class ParseError : IEquatable<ParseError>, IComparable<ParseError>, IComp
     public sealed override bool Equals(object obj)
     {
         // Non-ParseError values and null are never equal to an error.
-        if (obj is ParseError obj2)
+        if (obj is ParseError parseError)
         {
-            return Equals(obj2);
+            return Equals(parseError);
         }
 
         return false;
